@@ -14,7 +14,7 @@ namespace calbevel.Extensions
             services.AddScoped<IPartnerService, PartnerService>();
             services.AddScoped<IProductService, ProductService>();
             services.AddScoped<IInvoiceService, InvoiceService>();
-            services.AddScoped<IProductService, ProductService>();
+            services.AddScoped<IPaymentService, PaymentService>();
             services.AddScoped<IInventoryService, InventoryService>();
             return services;
         }

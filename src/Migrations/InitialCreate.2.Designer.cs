@@ -6,6 +6,8 @@ using calbevel.Data;
 
 namespace calbevel.Migrations
 {
+    [DbContext(typeof(ApplicationDbContext))]
+    [Migration("20200101000000_InitialCreate")]
     public partial class InitialCreate : Migration
     {
     }

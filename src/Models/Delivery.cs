@@ -1,4 +1,4 @@
-using dynapp.Extensions;
+using calbevel.Extensions;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -37,7 +37,8 @@ namespace calbevel.Models
                 // IdInvoice is a nullable string, so a delivery may exist without an invoice.
                 entity.HasOne(e => e.Invoice)
                 .WithMany(p => p.Deliveries)
-                .HasForeignKey(g => g.IdInvoice);
+                .HasForeignKey(g => g.IdInvoice)
+                .OnDelete(DeleteBehavior.Cascade);
                 entity.ToTable("Delivery");
             });
         }

@@ -38,7 +38,8 @@ namespace calbevel.Models
                .HasMaxLength(6);
                 entity.HasOne(e => e.Delivery)
                 .WithMany(p => p.DeliveryLines)
-                .HasForeignKey(e => e.IdDelivery);
+                .HasForeignKey(e => e.IdDelivery)
+                .OnDelete(DeleteBehavior.Cascade);
                 entity.HasOne(e => e.Product)
                 .WithMany(p => p.DeliveryLines)
                 .HasForeignKey(e => e.IdProduct);

@@ -1,4 +1,4 @@
-using dynapp.Extensions;
+using calbevel.Extensions;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;

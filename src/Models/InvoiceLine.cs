@@ -1,4 +1,4 @@
-using dynapp.Extensions;
+using calbevel.Extensions;
 using Microsoft.EntityFrameworkCore;
 using System.ComponentModel.DataAnnotations;
 
@@ -50,7 +50,8 @@ namespace calbevel.Models
                .HasMaxLength(12);
                 entity.HasOne(e => e.Invoice)
                 .WithMany(p => p.InvoiceLines)
-                .HasForeignKey(p => p.IdInvoice);
+                .HasForeignKey(p => p.IdInvoice)
+                .OnDelete(DeleteBehavior.Cascade);
                 entity.HasOne(e => e.Product)
                 .WithMany(p => p.InvoiceLines)
                 .HasForeignKey(p => p.IdProduct);

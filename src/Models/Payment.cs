@@ -1,4 +1,4 @@
-using dynapp.Extensions;
+using calbevel.Extensions;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -40,7 +40,8 @@ namespace calbevel.Models
                 .HasMaxLength(122);
                 entity.HasOne(e => e.Invoice)
                 .WithMany(c => c.Payments)
-                .HasForeignKey(s => s.IdInvoice);
+                .HasForeignKey(s => s.IdInvoice)
+                .OnDelete(DeleteBehavior.Cascade);
                 entity.ToTable("Payment");
             });
         }

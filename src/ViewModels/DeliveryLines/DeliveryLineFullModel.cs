@@ -1,0 +1,6 @@
+namespace calbevel.ViewModels.DeliveryLines
+{
+    public class DeliveryLineFullModel : DeliveryLineSingleModel
+    {
+    }
+}

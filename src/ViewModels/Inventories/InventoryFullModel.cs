@@ -1,0 +1,6 @@
+namespace calbevel.ViewModels.Inventories
+{
+    public class InventoryFullModel : InventorySingleModel
+    {
+    }
+}

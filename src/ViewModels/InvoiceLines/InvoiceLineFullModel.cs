@@ -1,0 +1,6 @@
+namespace calbevel.ViewModels.InvoiceLines
+{
+    public class InvoiceLineFullModel : InvoiceLineSingleModel
+    {
+    }
+}

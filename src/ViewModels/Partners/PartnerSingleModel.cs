@@ -1,0 +1,6 @@
+namespace calbevel.ViewModels.Partners
+{
+    public class PartnerSingleModel : PartnerBaseModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace calbevel.ViewModels.Products
+{
+    public class ProductSingleModel : ProductBaseModel
+    {
+    }
+}
