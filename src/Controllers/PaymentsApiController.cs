@@ -73,6 +73,7 @@ namespace calbevel.Controllers
         [HttpPost]
         public async Task<ActionResult<Payment>> Create(Payment payment)
         {
+            payment.GenerateId();
             _paymentService.Add(payment);
 
             try
