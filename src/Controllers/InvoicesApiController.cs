@@ -29,9 +29,9 @@ namespace calbevel.Controllers
         [Produces(typeof(IEnumerable<InvoiceWithTotals>))]
         public async Task<IActionResult> Index(string term = "", int i = 0, int n = 20)
         {
-            // Lists every invoice with partner and lines loaded, so totals can be mapped; the term
-            // argument is not applied.
-            var query = _invoiceService.GetAll(c => true, s => s.Partner, s => s.InvoiceLines);
+            // Lists every invoice with partner, lines and payments loaded, so totals and amounts paid
+            // can be mapped; the term argument is not applied.
+            var query = _invoiceService.GetAll(c => true, s => s.Partner, s => s.InvoiceLines, s => s.Payments);
             // Newest invoices first; i=1, n=20 returns rows 21 to 40.
             var sales = await query.OrderByDescending(s => s.InvoiceDate).Skip(i * n).Take(n).ToListAsync();
             var model = _mapper.Map<IEnumerable<InvoiceWithTotals>>(sales);
