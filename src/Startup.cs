@@ -29,6 +29,7 @@ namespace calbevel
                 .AddEntityFrameworkStores<ApplicationDbContext>();
             services.AddIdentityServer()
                 .AddApiAuthorization<DynappUser, ApplicationDbContext>();
+            // AddApiAuthorization describes the local API through the descriptor that this registers.
             services.AddAuthentication()
                 .AddIdentityServerJwt();
 
