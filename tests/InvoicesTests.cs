@@ -73,6 +73,19 @@ namespace calbevel.Tests
         }
 
         [Fact]
+        public async Task Purchase_NamingANewProductTwice_TakesTheLastPrice_AndAddsOneStockRow()
+        {
+            AddProducts(new Product { ProductId = "TWICE", Name = "Corn", PricePurchase = 1, PriceSell = 2 });
+
+            var invoice = await Create(false, "F00001",
+                new { idProduct = "TWICE", quantity = 2, price = 3, discount = 0 },
+                new { idProduct = "TWICE", quantity = 5, price = 4, discount = 0 });
+            Assert.Equal(2, Assert.Single(Stored(invoice.GetProperty("invoiceId").GetString()).Deliveries).DeliveryLines.Count);
+            Assert.Equal(7u, Stock("TWICE"));
+            Assert.Equal(4.0, Product("TWICE").PricePurchase);
+        }
+
+        [Fact]
         public async Task Sale_DeliversOut_TakesFromStoredStock_KeepsPrices_AndPaysTheTotal()
         {
             AddProducts(new Product { ProductId = "SELL1", Name = "Oil", PricePurchase = 3, PriceSell = 4 });

@@ -91,7 +91,8 @@ namespace calbevel.Controllers
             if (!model.InOut)
             {
                 //Update product price for purchase
-                Dictionary<string, double> linesPrices = model.InvoiceLines.ToDictionary(il => il.IdProduct, il => il.Price);
+                // A product named on several lines takes the price of its last line.
+                Dictionary<string, double> linesPrices = model.InvoiceLines.GroupBy(il => il.IdProduct).ToDictionary(g => g.Key, g => g.Last().Price);
                 var dbProductPrices = await _productService.GetAll(p => productsIds.Contains(p.ProductId)).ToListAsync();
                 // Only products whose stored purchase price differs from the line price are
                 // touched.
@@ -131,6 +132,7 @@ namespace calbevel.Controllers
                     // A product with no stock row gets one whose id equals the product id.
                     inventory = new Inventory() { IdProduct = invoiceLine.IdProduct, InventoryId = invoiceLine.IdProduct };
                     _inventoryService.Add(inventory);
+                    inventories.Add(inventory.IdProduct, inventory);
                 }
                 // Stock is moved through the delivery by the line quantity; the delivery already
                 // holds the line added just above.
