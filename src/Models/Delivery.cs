@@ -46,7 +46,7 @@ namespace calbevel.Models
         {
             // "D-" plus 9 random characters gives 11 characters, within the 12-character key
             // limit.
-            DeliveryId = "D-" + RandomExtensions.Randomize("123457689012345678954823233231", 9);
+            DeliveryId = "D-" + "123457689012345678954823233231".Randomize(9);
         }
     }
 }
