@@ -33,8 +33,8 @@ namespace calbevel.Controllers
             // can be mapped; the term argument is not applied.
             var query = _invoiceService.GetAll(c => true, s => s.Partner, s => s.InvoiceLines, s => s.Payments);
             // Newest invoices first; i=1, n=20 returns rows 21 to 40.
-            var sales = await query.OrderByDescending(s => s.InvoiceDate).Skip(i * n).Take(n).ToListAsync();
-            var model = _mapper.Map<IEnumerable<InvoiceWithTotals>>(sales);
+            var invoices = await query.OrderByDescending(s => s.InvoiceDate).Skip(i * n).Take(n).ToListAsync();
+            var model = _mapper.Map<IEnumerable<InvoiceWithTotals>>(invoices);
             return Ok(model);
         }
 
